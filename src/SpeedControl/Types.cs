@@ -45,4 +45,18 @@ namespace SpeedControl
 
 	}
 
+	public enum SpeedRangeSource
+	{
+		DragChanged,			//Slider Thumb is dragged [DragValue]
+		DefalutValueChanged,	//Slider Thumb is set [DefaultValue]
+	}
+
+	public enum SpeedPreset
+	{
+		None,				//None Preset
+		Slow,				//0.5X
+		Normal,				//1.0X
+		Fast,				//2.0X
+	}
+
 }
