@@ -54,7 +54,7 @@ namespace SpeedControl
 		private int						m_nSliderTop		= 2;
 		private int						m_nSliderWidth		= 120;
 		private int						m_nSliderHeight		= 8;
-		private System.Drawing.Size		m_size				= new System.Drawing.Size(15,9);
+		private System.Drawing.Size		m_size				= new System.Drawing.Size(15,10);
 		private System.Drawing.Font		m_font				= new System.Drawing.Font("Arial",6);
 		private System.Drawing.Color	m_colorBackground	= System.Drawing.Color.FromArgb(242,247,251);
 		private System.Drawing.Color	m_colorGrayText		= System.Drawing.Color.FromArgb(131,131,131);
