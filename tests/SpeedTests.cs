@@ -165,6 +165,8 @@ namespace SpeedControl.Tests
 			Assert.False(m_speed.Visible);
 			m_speed.SetProperty(SpeedPropertyType.SetSpeed, Speed.SpeedType.Normal);
 			Assert.Empty(m_events);
+			m_speed.SetProperty(SpeedPropertyType.NormalTooltipText);
+			Assert.False(m_speed.Visible);
 
 			m_speed.SetProperty(SpeedPropertyType.Enable);
 			Assert.True(m_speed.Visible);

@@ -37,7 +37,7 @@ namespace SpeedControl
 
 		SpeedTooltipText,	//SpeedTooltipText Specification [Text]
 		SlowTooltipText,	//SlowTooltipText Specification [Text]
-		NormalTooltipText = 1,	//NormalTooltipText Specification [Text]
+		NormalTooltipText,	//NormalTooltipText Specification [Text]
 		FastTooltipText = 17,	//FastTooltipText Specification [Text]
 		SliderTooltip,		//[Text]
 
