@@ -24,7 +24,7 @@ namespace SpeedControl
 		}
 
 		//Call when SpeedControl IsChanged by Slider Event Type
-		private void SpeedControl_EventChanged(object sender, SliderControl.MyEventArgs e)
+		private void m_OSliderButtonSpeed_EventSlider(object sender, SliderControl.MyEventArgs e)
 		{
 			EventTypeSlider Event = e.Event;
 
@@ -100,7 +100,7 @@ namespace SpeedControl
 			this.Controls.Add(m_OSliderButtonSpeed);
 			m_OSliderButtonSpeed.Parent = this;
 
-			m_OSliderButtonSpeed.EventSlider += new SliderControl.MyEventHandler(this.SpeedControl_EventChanged);
+			m_OSliderButtonSpeed.EventSlider += new SliderControl.MyEventHandler(this.m_OSliderButtonSpeed_EventSlider);
 
 			#endregion
 
@@ -110,15 +110,15 @@ namespace SpeedControl
 			m_lblFast.BackColor = m_colorScale;
 			m_lblSpeedbar.BackColor = m_colorScale;
 
-			m_lblSlow.Click += new System.EventHandler(this.m_lblSpeed_05X_Click);
-			m_lblSlow.MouseHover += new System.EventHandler(this.m_lblSpeed_05X_MouseHover);
-			m_lblSlow.MouseLeave += new System.EventHandler(this.m_lblSpeed_05X_MouseLeave);
-			m_lblNormal.Click += new System.EventHandler(this.m_lblSpeed_1X_Click);
-			m_lblNormal.MouseHover += new System.EventHandler(this.m_lblSpeed_1X_MouseHover);
-			m_lblNormal.MouseLeave += new System.EventHandler(this.m_lblSpeed_1X_MouseLeave);
-			m_lblFast.Click += new System.EventHandler(this.m_lblSpeed_15X_Click);
-			m_lblFast.MouseHover += new System.EventHandler(this.m_lblSpeed_15X_MouseHover);
-			m_lblFast.MouseLeave += new System.EventHandler(this.m_lblSpeed_15X_MouseLeave);
+			m_lblSlow.Click += new System.EventHandler(this.m_lblSlow_Click);
+			m_lblSlow.MouseHover += new System.EventHandler(this.m_lblSlow_MouseHover);
+			m_lblSlow.MouseLeave += new System.EventHandler(this.m_lblSlow_MouseLeave);
+			m_lblNormal.Click += new System.EventHandler(this.m_lblNormal_Click);
+			m_lblNormal.MouseHover += new System.EventHandler(this.m_lblNormal_MouseHover);
+			m_lblNormal.MouseLeave += new System.EventHandler(this.m_lblNormal_MouseLeave);
+			m_lblFast.Click += new System.EventHandler(this.m_lblFast_Click);
+			m_lblFast.MouseHover += new System.EventHandler(this.m_lblFast_MouseHover);
+			m_lblFast.MouseLeave += new System.EventHandler(this.m_lblFast_MouseLeave);
 
 			m_lblSpeed05X = new System.Windows.Forms.Label();
 			m_lblSpeed05X.Location = m_point05X;
@@ -251,47 +251,47 @@ namespace SpeedControl
 		}
 
 
-		private void m_lblSpeed_05X_Click(object sender, System.EventArgs e)
+		private void m_lblSlow_Click(object sender, System.EventArgs e)
 		{
 			m_UpdateSpeedControl(SpeedPreset.Slow);
 		}
 
-		private void m_lblSpeed_1X_Click(object sender, System.EventArgs e)
+		private void m_lblNormal_Click(object sender, System.EventArgs e)
 		{
 			m_UpdateSpeedControl(SpeedPreset.Normal);
 		}
 
-		private void m_lblSpeed_05X_MouseHover(object sender, System.EventArgs e)
+		private void m_lblSlow_MouseHover(object sender, System.EventArgs e)
 		{
 			m_lblSlow.ForeColor = System.Drawing.SystemColors.HighlightText;
 		}
 
-		private void m_lblSpeed_05X_MouseLeave(object sender, System.EventArgs e)
+		private void m_lblSlow_MouseLeave(object sender, System.EventArgs e)
 		{
 			m_lblSlow.ForeColor = m_colorText;
 		}
 
-		private void m_lblSpeed_1X_MouseHover(object sender, System.EventArgs e)
+		private void m_lblNormal_MouseHover(object sender, System.EventArgs e)
 		{
 			m_lblNormal.ForeColor = System.Drawing.SystemColors.HighlightText;
 		}
 
-		private void m_lblSpeed_1X_MouseLeave(object sender, System.EventArgs e)
+		private void m_lblNormal_MouseLeave(object sender, System.EventArgs e)
 		{
 			m_lblNormal.ForeColor = m_colorText;
 		}
 
-		private void m_lblSpeed_15X_Click(object sender, System.EventArgs e)
+		private void m_lblFast_Click(object sender, System.EventArgs e)
 		{
 			m_UpdateSpeedControl(SpeedPreset.Fast);
 		}
 
-		private void m_lblSpeed_15X_MouseHover(object sender, System.EventArgs e)
+		private void m_lblFast_MouseHover(object sender, System.EventArgs e)
 		{
 			m_lblFast.ForeColor = System.Drawing.SystemColors.HighlightText;
 		}
 
-		private void m_lblSpeed_15X_MouseLeave(object sender, System.EventArgs e)
+		private void m_lblFast_MouseLeave(object sender, System.EventArgs e)
 		{
 			m_lblFast.ForeColor = m_colorText;
 		}
