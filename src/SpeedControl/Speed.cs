@@ -26,9 +26,7 @@ namespace SpeedControl
 		//Call when SpeedControl IsChanged by Slider Event Type
 		private void m_OSliderButtonSpeed_EventSlider(object sender, SliderControl.MyEventArgs e)
 		{
-			EventTypeSlider Event = e.Event;
-
-			switch(Event)
+			switch(e.Event)
 			{
 				case EventTypeSlider.Grap:
 					m_UpdateSpeedLabel(SpeedRangeSource.DragChanged);
