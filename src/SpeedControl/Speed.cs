@@ -298,45 +298,45 @@ namespace SpeedControl
 
 		#region Private Helper
 
-		private void m_UpdateSpeedLabel(SpeedRangeSource e)
+		private void m_UpdateSpeedLabel(SpeedRangeSource source)
 		{
-			long lSize;
-			switch(e)
+			long lValue;
+			switch(source)
 			{
 				case SpeedRangeSource.DragChanged:
-					lSize = m_OSliderButtonSpeed.GetPropertyLong(PropertyGetSlider.DragValue);
+					lValue = m_OSliderButtonSpeed.GetPropertyLong(PropertyGetSlider.DragValue);
 					break;
 				case SpeedRangeSource.DefalutValueChanged:
-					lSize = m_OSliderButtonSpeed.GetPropertyLong(PropertyGetSlider.DefaultValue);
+					lValue = m_OSliderButtonSpeed.GetPropertyLong(PropertyGetSlider.DefaultValue);
 					break;
 				default:
-					lSize = 0;
+					lValue = 0;
 					break;
 			}
 
-			double dSize  = System.Convert.ToDouble((50000 + 150 * lSize / 100 + 500) / 10000);
-				   dSize /= 10;
+			double dSpeed  = System.Convert.ToDouble((50000 + 150 * lValue / 100 + 500) / 10000);
+				   dSpeed /= 10;
 
-			m_UpdateSpeedLabel(dSize);
+			m_UpdateSpeedLabel(dSpeed);
 
 		}
 
 		private void m_UpdateSpeedControl()
 		{
 			long lValue = m_OSliderButtonSpeed.GetPropertyLong(PropertyGetSlider.DefaultValue);
-			long lSize  = (50000 + 150 * lValue / 100 + 500) / 10000;
-			double dSize = System.Convert.ToDouble(lSize);
-				   dSize /= 10;
+			long lSpeed  = (50000 + 150 * lValue / 100 + 500) / 10000;
+			double dSpeed = System.Convert.ToDouble(lSpeed);
+				   dSpeed /= 10;
 
-			m_UpdateSpeedLabel(dSize);
-			OnMyEvent( new MyEventArgs(EventTypeSpeedControl.Changed, lSize) );
+			m_UpdateSpeedLabel(dSpeed);
+			OnMyEvent( new MyEventArgs(EventTypeSpeedControl.Changed, lSpeed) );
 		}
 
-		private void m_UpdateSpeedControl(SpeedPreset e)
+		private void m_UpdateSpeedControl(SpeedPreset preset)
 		{
 			if(this.Visible == false) return;
 
- 			switch(e)
+ 			switch(preset)
 			{
 				case SpeedPreset.Slow:
 					m_OSliderButtonSpeed.SetProperty(PropertySetSlider.DefaultValue, 0);
