@@ -353,10 +353,10 @@ namespace SpeedControl
 		
 		private void m_UpdateSpeedLabel(double value)
 		{
-			m_lblSpeedbar.Text = m_SetValueType(value);
+			m_lblSpeedbar.Text = m_FormatSpeed(value);
 		}
 		
-		private static string m_SetValueType(double value)
+		private static string m_FormatSpeed(double value)
 		{
 			string result = null;
 			try
