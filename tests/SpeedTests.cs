@@ -21,7 +21,7 @@ namespace SpeedControl.Tests
 		private Control			m_slider;
 		private Color			m_colorBar		= Color.Navy;
 		private Color			m_colorThumb	= Color.Lime;
-		private Color			m_colorGrap		= Color.Yellow;
+		private Color			m_colorGrab		= Color.Yellow;
 		private Color			m_colorDisable	= Color.Red;
 
 		#endregion
@@ -38,7 +38,7 @@ namespace SpeedControl.Tests
 			m_speed.SetProperty(SpeedPropertyType.ZeroPointFiveText, "0.5");
 			m_speed.SetProperty(SpeedPropertyType.TwoPointZeroText, "2.0");
 			m_speed.SetProperty(SpeedPropertyType.BackgroundImage, m_Image(Color.White, 359));
-			m_speed.SetProperty(SpeedPropertyType.SliderImage, m_Image(m_colorBar, 120), m_Image(m_colorThumb, 8), m_Image(m_colorGrap, 8), m_Image(m_colorDisable, 8));
+			m_speed.SetProperty(SpeedPropertyType.SliderImage, m_Image(m_colorBar, 120), m_Image(m_colorThumb, 8), m_Image(m_colorGrab, 8), m_Image(m_colorDisable, 8));
 			m_speed.SetProperty(SpeedPropertyType.TextBlueColor, Color.Green);
 			m_slider = m_speed.Controls["m_OSliderButtonSpeed"];
 		}
@@ -112,7 +112,7 @@ namespace SpeedControl.Tests
 			Assert.Equal("1.2", m_Part("lblSpeedbar").Text);
 			m_Mouse("OnMouseMove", 500);
 			Assert.Equal("2.0", m_Part("lblSpeedbar").Text);
-			Assert.Equal(120 - 8, m_ThumbLeft(m_colorGrap));
+			Assert.Equal(120 - 8, m_ThumbLeft(m_colorGrab));
 			Assert.Empty(m_events);
 
 			m_Mouse("OnMouseUp", 500);

@@ -30,10 +30,10 @@ namespace SliderControl
 		private long							m_lDragValue;
 		private long							m_lDefaultValue;
 		private bool							m_bEnable;
-		private bool							m_bGrap;
+		private bool							m_bGrab;
 		private System.Drawing.Image			m_imageBar;
 		private System.Drawing.Image			m_imageThumb;
-		private System.Drawing.Image			m_imageThumbGrap;
+		private System.Drawing.Image			m_imageThumbGrab;
 		private System.Drawing.Image			m_imageThumbDisable;
 		private System.Windows.Forms.ToolTip	m_ToolTipSlider;
 		private System.ComponentModel.IContainer components;
@@ -70,8 +70,8 @@ namespace SliderControl
 		{
 			if(m_imageBar == null) return;
 
-			Image imageThumb = m_bEnable ? (m_bGrap ? m_imageThumbGrap : m_imageThumb) : m_imageThumbDisable;
-			long lValue = m_bGrap ? m_lDragValue : m_lDefaultValue;
+			Image imageThumb = m_bEnable ? (m_bGrab ? m_imageThumbGrab : m_imageThumb) : m_imageThumbDisable;
+			long lValue = m_bGrab ? m_lDragValue : m_lDefaultValue;
 
 			e.Graphics.DrawImage(m_imageBar, 0, 0, this.Width, this.Height);
 			e.Graphics.DrawImage(imageThumb, m_GetThumbLeft(lValue), 0, imageThumb.Width, this.Height);
@@ -84,7 +84,7 @@ namespace SliderControl
 			int nThumbLeft = m_GetThumbLeft(m_lDefaultValue);
 			if(e.X >= nThumbLeft && e.X < nThumbLeft + m_imageThumb.Width)
 			{
-				m_bGrap = true;
+				m_bGrab = true;
 				m_lDragValue = m_lDefaultValue;
 			}
 			else
@@ -97,18 +97,18 @@ namespace SliderControl
 
 		private void m_SliderButton_MouseMove(object sender, System.Windows.Forms.MouseEventArgs e)
 		{
-			if(m_bGrap == false) return;
+			if(m_bGrab == false) return;
 
 			m_lDragValue = m_GetValue(e.X);
 			this.Invalidate();
-			OnMyEvent( new MyEventArgs(EventTypeSlider.Grap) );
+			OnMyEvent( new MyEventArgs(EventTypeSlider.Grab) );
 		}
 
 		private void m_SliderButton_MouseUp(object sender, System.Windows.Forms.MouseEventArgs e)
 		{
-			if(m_bGrap == false) return;
+			if(m_bGrab == false) return;
 
-			m_bGrap = false;
+			m_bGrab = false;
 			m_lValue = m_lDragValue;
 			this.Invalidate();
 			OnMyEvent( new MyEventArgs(EventTypeSlider.ValueChanged) );
@@ -137,11 +137,11 @@ namespace SliderControl
 
 		public void Initialize(TypeSlider type, int left, int top, int width, int height, Image image1, Image image2, Image image3, Image image4)
 		{
-			//TypeSlider.Normal : Bar [image1], Thumb [image2], Thumb grapped [image3], Thumb disabled [image4]
+			//TypeSlider.Normal : Bar [image1], Thumb [image2], Thumb grabbed [image3], Thumb disabled [image4]
 			this.SetBounds(left, top, width, height);
 			m_imageBar = image1;
 			m_imageThumb = image2;
-			m_imageThumbGrap = image3;
+			m_imageThumbGrab = image3;
 			m_imageThumbDisable = image4;
 			this.Invalidate();
 		}

@@ -2,7 +2,7 @@ namespace SliderControl
 {
 	public enum EventTypeSlider
 	{
-		Grap,				//Thumb is dragged [DragValue]
+		Grab,				//Thumb is dragged [DragValue]
 		MouseDown,			//Bar is clicked beside the Thumb [DefaultValue]
 		ValueChanged,		//Thumb is released [Value]
 	}

@@ -28,7 +28,7 @@ namespace SpeedControl
 		{
 			switch(e.Event)
 			{
-				case EventTypeSlider.Grap:
+				case EventTypeSlider.Grab:
 					m_UpdateSpeedLabel(SpeedRangeSource.DragChanged);
 					break;
 
@@ -306,7 +306,7 @@ namespace SpeedControl
 				case SpeedRangeSource.DragChanged:
 					lValue = m_OSliderButtonSpeed.GetPropertyLong(PropertyGetSlider.DragValue);
 					break;
-				case SpeedRangeSource.DefalutValueChanged:
+				case SpeedRangeSource.DefaultValueChanged:
 					lValue = m_OSliderButtonSpeed.GetPropertyLong(PropertyGetSlider.DefaultValue);
 					break;
 				default:

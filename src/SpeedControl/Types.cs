@@ -48,7 +48,7 @@ namespace SpeedControl
 	public enum SpeedRangeSource
 	{
 		DragChanged,			//Slider Thumb is dragged [DragValue]
-		DefalutValueChanged,	//Slider Thumb is set [DefaultValue]
+		DefaultValueChanged,	//Slider Thumb is set [DefaultValue]
 	}
 
 	public enum SpeedPreset
