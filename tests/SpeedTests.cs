@@ -11,7 +11,7 @@ namespace SpeedControl.Tests
 	using Xunit;
 	#endregion
 
-	//One test a job of ../shared/JOBS.md, through Speed as a host dresses and uses it
+	//One test a job, through Speed as a host dresses and uses it
 	public class SpeedTests : IDisposable
 	{
 		#region Private Data Member
